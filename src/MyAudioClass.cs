@@ -19,8 +19,7 @@ public class MyAudioClass
         get
         {
             // Zero counts as unset, so a clip of zero length is re-read from the source on every
-            // call; once positive, the cached value is kept even if setASource later swaps the
-            // clip.
+            // call; setASource clears the cached value when it swaps the clip.
             if (this.playTime <= 0)
             {
                 this.playTime = this.getPlayTimeLength();
@@ -52,21 +51,21 @@ public class MyAudioClass
     }
     private float getPlayTimeLength()
     {
-        return this.ASource.clip.length;
+        return this.ASource.clip == null ? 0 : this.ASource.clip.length;
     }
     public void setASource(string audioName, float volume, bool isLoop)
     {
         this.Stop();
         // Stop comes first so the old clip does not keep playing while the new one is set.
         this.ASource.clip = this.getResourceAudioClip(audioName);
+        this.playTime = 0;
         this.ASource.volume = volume;
         this.ASource.loop = isLoop;
 
     }
     private AudioClip getResourceAudioClip(string audioName = null)
     {
-        // With sound off the clip becomes null, so reading PlayTime afterwards fails on the null
-        // clip.
+        // With sound off the clip becomes null, and PlayTime then gives 0.
         if (!AppDataManager.IS.User.IsSound) return null;
 
         // The name is taken as a path under the "Audios" folder of any Resources directory,
