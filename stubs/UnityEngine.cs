@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad( Object obj )
 		{
-			( obj as GameObject ?? ( (Component)obj ).gameObject ).keepOnLoad = true;
+			( (GameObject)obj ).keepOnLoad = true;
 		}
 
 		/// <summary>Unity finds active objects only, unless asked to include the inactive ones.</summary>
@@ -66,8 +66,8 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		private bool awoken, live;
-		internal bool started;
+		private bool awoken;
+		internal bool live, started;
 		private readonly List<(IEnumerator routine, float until)> routines = new List<(IEnumerator, float)>();
 
 		internal void Send( string message )
@@ -75,13 +75,11 @@ namespace UnityEngine
 			GetType().GetMethod( message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes )?.Invoke( this, null );
 		}
 
-		internal bool Live => live;
-
 		/// <summary>Sends Awake and OnEnable, or OnDisable, as the behaviour comes alive or goes.</summary>
 		internal override void Refresh()
 		{
 			if( Application.loading ) return;
-			bool now = enabled && gameObject.activeInHierarchy && gameObject.components.Contains( this ) && GameObject.all.Contains( gameObject );
+			bool now = enabled && gameObject.activeInHierarchy && gameObject.components.Contains( this );
 			if( now == live ) return;
 			live = now;
 			if( now && !awoken )
@@ -263,12 +261,12 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			List<MonoBehaviour> behaviours = GameObject.all.ToList().SelectMany( g => g.components.ToList() ).OfType<MonoBehaviour>().ToList();
-			foreach( MonoBehaviour behaviour in behaviours.Where( b => b.Live && !b.started ) )
+			foreach( MonoBehaviour behaviour in behaviours.Where( b => b.live && !b.started ) )
 			{
 				behaviour.started = true;
 				behaviour.Send( "Start" );
 			}
-			foreach( MonoBehaviour behaviour in behaviours.Where( b => b.Live ) ) behaviour.Send( "Update" );
+			foreach( MonoBehaviour behaviour in behaviours.Where( b => b.live ) ) behaviour.Send( "Update" );
 			foreach( MonoBehaviour behaviour in behaviours ) behaviour.RunCoroutines();
 			if( pendingLevel == null ) return;
 
