@@ -45,7 +45,8 @@ public class MyAudioClass
     public void Play()
     {
         this.ASource.Play();
-    } public void Pause()
+    }
+    public void Pause()
     {
         this.ASource.Pause();
     }
@@ -72,8 +73,6 @@ public class MyAudioClass
         // without extension.
         string rootPath = "Audios/" + audioName;
 
-        AudioClip clip = Resources.Load(rootPath) as AudioClip;
-
-        return clip;
+        return Resources.Load(rootPath) as AudioClip;
     }
 }
