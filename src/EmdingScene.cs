@@ -29,7 +29,7 @@ public class EmdingScene : MonoBehaviour
 	[SerializeField]
 	private GameObject	brainWordsLabelObj;
 	private int			brainFlushCount = 1;//点滅処理用カウンター
-	private int 		bossFaceID;//顔番好
+	private int 		bossFaceID;//顔番号
 	private int 		bossHandID;//腕番号
 	private int			redFlushCount;//点滅数
 	#endregion
@@ -507,7 +507,7 @@ public class EmdingScene : MonoBehaviour
 
 	}
 	/// <summary>
-	/// フロー制御補助コループチン
+	/// フロー制御補助コルーチン
 	/// </summary>
 	/// <returns>The flow corutine.</returns>
 	IEnumerator ctrlFlowCorutine()
@@ -741,7 +741,7 @@ public class EmdingScene : MonoBehaviour
 			brainWordsLabelObj.GetComponent<TypewriterEffect>().charsPerSecond = speed;
 			// Fade length matches typing time, for example 30 characters at 5 per second gives 6
 			// seconds.
-			brainWordsBgObj.GetComponent<TweenAlpha>().duration = (float)brainWordsLabelObj.GetComponent<UILabel>().text.Length / (float)speed;
+			brainWordsBgObj.GetComponent<TweenAlpha>().duration = (float)brainWordsLabelObj.GetComponent<UILabel>().text.Length / speed;
 		}
 		else//loop回数が1以上の場合
 		{
@@ -750,7 +750,7 @@ public class EmdingScene : MonoBehaviour
 			speed = 5;
 			
 			brainWordsLabelObj.GetComponent<TypewriterEffect>().charsPerSecond = speed;
-			brainWordsBgObj.GetComponent<TweenAlpha>().duration = (float)brainWordsLabelObj.GetComponent<UILabel>().text.Length / (float)speed;
+			brainWordsBgObj.GetComponent<TweenAlpha>().duration = (float)brainWordsLabelObj.GetComponent<UILabel>().text.Length / speed;
 		}
 	}
 	#endregion
